@@ -36,6 +36,7 @@ public class CameraFocus : MonoBehaviour {
 		if (currentRobot == null) {
 			currentRobot = FindObjectOfType<RobotUICtrl>().gameObject;
 		}
+		GlobalManager.curTarget = currentRobot.transform;
 
 		CameraScrolling.instance.SetLevelBounds();
 

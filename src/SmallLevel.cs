@@ -12,6 +12,7 @@ public class SmallLevel : MonoBehaviour {
 	void OnClick()
 	{
 		// smallIndex is 1-based for the label, so one is subtracted for the 0-based level index.
+		GlobalManager.curBigLevel = bigIndex - 1;
 		GlobalManager.curSmallLevel = smallIndex - 1;
 		GlobalManager.StartLoading();
 	}

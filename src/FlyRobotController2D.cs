@@ -1,0 +1,3 @@
+public class FlyRobotController2D : Controller2D
+{
+}

@@ -1,0 +1,5 @@
+public interface IKMADNetwork
+{
+	void InitAD();
+	void ShowAD();
+}

@@ -1,0 +1,7 @@
+public enum KMADNetworkType
+{
+	None,
+	AdMobFullScreen,
+	AdMobBanner,
+	Chartboost,
+}
