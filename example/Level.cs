@@ -18,8 +18,8 @@ public static class Level
 	public static GameObject Prefab(string name, params Type[] components)
 	{
 		var prefab = new GameObject(name);
-		foreach (var type in components) prefab.AddComponent(type);
 		prefab.SetActive(false);
+		foreach (var type in components) prefab.AddComponent(type);
 		return prefab;
 	}
 

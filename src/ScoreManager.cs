@@ -22,7 +22,7 @@ public class ScoreManager
 	}
 
 	public static int __old_GetUnlockLevel(int bigLevel) {
-		return PlayerPrefs.GetInt("UnlockLevel_" + bigLevel, 0);
+		return PlayerPrefs.GetInt("AdvUnlockCount_" + bigLevel, 0);
 	}
 
 	public static void UnlockAllBasicLevels() {
