@@ -77,7 +77,7 @@ public class LevelObjectTests
 		GlobalManager.curSmallLevel = small;
 		GlobalManager.isLoadAdvanceLevel = advanced;
 		var tips = Scene.Add<TipsController>();
-		foreach (var field in typeof(TipsController).GetFields().Where(f => f.FieldType == typeof(GameObject)))
+		foreach (var field in typeof(TipsController).GetFields().Where(f => f.Name.StartsWith("prefab")))
 			field.SetValue(tips, Level.Prefab(field.Name, typeof(UILabel)));
 		return tips;
 	}

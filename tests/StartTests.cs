@@ -7,6 +7,7 @@ public class StartTests
 	[Fact]
 	public void TheExampleWalksAndJumpsTheRobotWithTheCameraFollowing()
 	{
+		Scene.New();
 		var lines = Scene.Log(Program.Main).Trim().Split('\n');
 		var numbers = lines.Select(l => Regex.Matches(l, @"-?\d+\.\d+").Select(m => float.Parse(m.Value)).ToArray()).ToArray();
 		Assert.Equal(8, lines.Length);

@@ -37,7 +37,8 @@ namespace UnityEngine
 			Each("FixedUpdate");
 			Physics.Step();
 			Each("Update");
-			foreach (var p in Due(invokes)) ((MonoBehaviour)p.target).Run(p.method, null);
+			foreach (var p in Due(invokes))
+				if (((Component)p.target).gameObject.activeInHierarchy) ((MonoBehaviour)p.target).Run(p.method, null);
 			foreach (var p in Due(routines)) Step(p);
 			Each("LateUpdate");
 			foreach (var p in Due(destroys)) DestroyNow(p.target);
@@ -123,7 +124,7 @@ namespace UnityEngine
 			var scripts = copy.GetComponentsInChildren<MonoBehaviour>(true);
 			foreach (var c in scripts)
 				Fields(c, (f, v) => v is Object o && map.TryGetValue(o, out var mapped) ? mapped
-					: v != null && f.FieldType.IsSerializable && !f.FieldType.IsValueType && !(v is Object) && !(v is string) && !(v is Array) ? memberwiseClone.Invoke(v, null) : v);
+					: v != null && f.FieldType.IsSerializable && !f.FieldType.IsValueType && !(v is Object) && !(v is IEnumerable) ? memberwiseClone.Invoke(v, null) : v);
 			foreach (var c in scripts)
 				if (c.gameObject.activeInHierarchy) c.Wake();
 			return map[original];

@@ -98,7 +98,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum WrapMode { Default, Once, Loop }
+	public enum WrapMode { Default, Once }
 
 	public class Animation : Behaviour
 	{
