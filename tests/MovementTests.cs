@@ -20,6 +20,8 @@ public class MovementTests
 		Scene.Play(1);
 		Assert.InRange(Level.robot1.transform.position.x, 2, 3);
 		Assert.True((Level.robot1.transform.rotation * Vector3.forward).x > 0.99f);
+		Assert.True(Level.robot1.GetComponent<Animation>().IsPlaying("walk"));
+		Assert.True(Level.robot2.GetComponent<Animation>().IsPlaying("idle"));
 		Input.axes["Horizontal"] = 0;
 		GlobalManager.curDirection = -1;
 		Scene.Play(1);

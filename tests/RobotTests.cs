@@ -111,8 +111,7 @@ public class RobotTests
 		Assert.Equal(0.01f, rigidbody.velocity.y, 4);
 	}
 
-	[Fact]
-	public void TheClawRobotShootsItsClawToTheWallGrabsCarriesAndDropsABreakableAndNotInTheAirNorTooSoon()
+	static GameObject ClawRobot()
 	{
 		Scene.New();
 		Level.Build();
@@ -124,16 +123,23 @@ public class RobotTests
 		var joint = new GameObject("ArmJoint");
 		joint.transform.parent = tentacle.armPrefab.transform;
 		tentacle.armPrefab.GetComponent<TentacleRobotArm>().armJoint = joint;
-		Level.Box("Wall", new Vector3(18, 2, 0), new Vector3(1, 4, 2));
-		var crate = Level.Box("Crate", new Vector3(14, 1, 0), Vector3.one);
-		crate.tag = "breakableTag";
-		crate.AddComponent<Rigidbody>().useGravity = false;
 		Scene.Play(2.5f);
 		CameraFocus.instance.SwitchTarget(robot);
 		Input.axes["Horizontal"] = 1;
 		Scene.Play(0.04f);
 		Input.axes["Horizontal"] = 0;
 		Scene.Play(0.1f);
+		return robot;
+	}
+
+	[Fact]
+	public void TheClawRobotShootsItsClawToTheWallGrabsCarriesAndDropsABreakableAndNotInTheAirNorTooSoon()
+	{
+		var robot = ClawRobot();
+		Level.Box("Wall", new Vector3(18, 2, 0), new Vector3(1, 4, 2));
+		var crate = Level.Box("Crate", new Vector3(14, 1, 0), Vector3.one);
+		crate.tag = "breakableTag";
+		crate.AddComponent<Rigidbody>().useGravity = false;
 		float x = robot.transform.position.x;
 
 		robot.SendMessage("FireEffect");
@@ -159,5 +165,15 @@ public class RobotTests
 		Scene.Play(0.1f);
 		robot.SendMessage("FireEffect");
 		Assert.Empty(Object.FindObjectsOfType<TentacleRobotClaw>());
+	}
+
+	[Fact]
+	public void TheClawReachesAtMostTwelve()
+	{
+		var robot = ClawRobot();
+		float x = robot.transform.position.x;
+		robot.SendMessage("FireEffect");
+		Scene.Play(2.92f);
+		Assert.Equal(x + 12, Object.FindObjectOfType<TentacleRobotClaw>().transform.position.x, 2);
 	}
 }
