@@ -21,9 +21,11 @@ public class CameraScrolling : MonoBehaviour
 	}
 
 	public void SetLevelBounds() {
-		Collider[] colliders = FindObjectsOfType<Collider>();
-		boundsMin = boundsMax = colliders[0].transform.position;
-		foreach (Collider c in colliders) {
+		int gui = LayerMask.NameToLayer("gui");
+		boundsMin = new Vector3(float.MaxValue, float.MaxValue, 0);
+		boundsMax = new Vector3(float.MinValue, float.MinValue, 0);
+		foreach (Collider c in FindObjectsOfType<Collider>()) {
+			if (c.gameObject.layer == gui) continue;
 			Vector3 p = c.transform.position;
 			boundsMin = new Vector3(Mathf.Min(boundsMin.x, p.x), Mathf.Min(boundsMin.y, p.y), 0);
 			boundsMax = new Vector3(Mathf.Max(boundsMax.x, p.x), Mathf.Max(boundsMax.y, p.y), 0);
@@ -31,7 +33,7 @@ public class CameraScrolling : MonoBehaviour
 	}
 
 	void LateUpdate() {
-		if (!target) return;
+		if (!target || Time.timeScale == 0) return;
 		Vector3 goal = target.position;
 		CameraTargetAttributes attributes = target.GetComponent<CameraTargetAttributes>();
 		Controller2D controller = target.GetComponent<Controller2D>();

@@ -67,7 +67,7 @@ public class KMADFactory
         for (int i = 0; i < adRates.Count; i++)
         {
             total_rate += adRates[i];
-            if (randomNum <= total_rate && i<usedAdTypes.Count)
+            if (randomNum < total_rate && i<usedAdTypes.Count)
             {
                 
                 adType = usedAdTypes[i];

@@ -97,6 +97,10 @@ public class LevelObjectTests
 		Scene.Play(2);
 		Assert.Equal(new[] { "prefabTips_1_1_PC(Clone)", "prefabTips_1_1(Clone)" }, Shown());
 		Assert.Equal(0, Time.timeScale);
+		var camera = Level.mainCamera.transform.position;
+		Scene.Play(0.5f);
+		Assert.False(float.IsNaN(camera.x));
+		Assert.Equal(camera, Level.mainCamera.transform.position);
 
 		Tips(4, 0, false);
 		Scene.Play(4.1f);

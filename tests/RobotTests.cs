@@ -63,9 +63,9 @@ public class RobotTests
 		Level.robot1.GetComponent<CameraTargetAttributes>().maxLookAhead = new Vector2(0.1f, 0.1f);
 		Scene.Play(0.02f);
 		Assert.Equal(Level.robot1.transform.position.x + 0.1f, Level.mainCamera.transform.position.x, 3);
-		Level.robot1.transform.position = new Vector3(-40, 1, 0);
+		Level.robot1.transform.position = new Vector3(60, 1, 0);
 		Scene.Play(0.02f);
-		Assert.Equal(-10, Level.mainCamera.transform.position.x, 3);
+		Assert.Equal(30, Level.mainCamera.transform.position.x, 3);
 	}
 
 	[Fact]
@@ -100,10 +100,10 @@ public class RobotTests
 		Assert.Same(flyer.transform, CameraScrolling.instance.GetTarget());
 		Assert.False(Level.robot2);
 		Assert.Equal(-5, flyer.transform.position.x, 3);
+		Scene.Play(1);
+		Assert.Equal(new Vector3(-5, 1, 0), flyer.transform.position);
 
 		var rigidbody = flyer.GetComponent<Rigidbody>();
-		rigidbody.useGravity = false;
-		rigidbody.velocity = Vector3.zero;
 		var helper = Level.Box("FlyerHelper", flyer.transform.position, Vector3.one);
 		helper.GetComponent<BoxCollider>().isTrigger = true;
 		helper.AddComponent<FlyerHelper>();
@@ -139,7 +139,7 @@ public class RobotTests
 		Level.Box("Wall", new Vector3(18, 2, 0), new Vector3(1, 4, 2));
 		var crate = Level.Box("Crate", new Vector3(14, 1, 0), Vector3.one);
 		crate.tag = "breakableTag";
-		crate.AddComponent<Rigidbody>().useGravity = false;
+		crate.AddComponent<Rigidbody>();
 		float x = robot.transform.position.x;
 
 		robot.SendMessage("FireEffect");
@@ -159,6 +159,8 @@ public class RobotTests
 		Assert.False(claw);
 		Assert.Null(crate.transform.parent);
 		Assert.True(crate.GetComponent<Rigidbody>().useGravity);
+		Scene.Play(0.5f);
+		Assert.Equal(0.5f, crate.transform.position.y, 3);
 		Assert.True(robot.GetComponent<Controller2D>().canControl);
 
 		Input.buttons.Add("Jump");

@@ -43,10 +43,15 @@ public class StoreTests
 		Assert.Equal("Menu", Application.loadedLevelName);
 	}
 
+	static string[] Networks()
+	{
+		return Enumerable.Range(0, 1000).Select(i => KMADFactory.CreateNewAD().GetType().Name).Distinct().ToArray();
+	}
+
 	static string[] Networks(string rates)
 	{
 		KMADFactory.SetupADRate(rates);
-		return Enumerable.Range(0, 50).Select(i => KMADFactory.CreateNewAD().GetType().Name).Distinct().ToArray();
+		return Networks();
 	}
 
 	[Fact]
@@ -56,12 +61,11 @@ public class StoreTests
 		var manager = Scene.Add<KMADManager>();
 		manager.gameObject.AddComponent<KMADListener>();
 		Assert.Equal(new[] { "KMAD_AdMobFullScreen" }, Networks("100:0:0"));
-		Assert.Contains("KMAD_Chartboost", Networks("0:100:0"));
-		Assert.DoesNotContain("KMAD_AdMobBanner", Networks("0:100:0"));
+		Assert.Equal(new[] { "KMAD_Chartboost" }, Networks("0:100:0"));
 		var ad = KMADFactory.CreateNewAD();
 		var log = Scene.Log(() => { ad.InitAD(); ad.ShowAD(); });
-		Assert.Equal(new[] { 0, 0, 100 }, KMADFactory.adRates);
 		Assert.Contains("failedToReceiveAdEvent", log);
+		Assert.Equal(new[] { "KMAD_AdMobBanner" }, Networks());
 
 		manager.gameObject.SetActive(false);
 		KMADFactory.SetupADRate("100:0:0");

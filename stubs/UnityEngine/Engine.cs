@@ -25,6 +25,7 @@ namespace UnityEngine
 
 		public static void Frame(float seconds)
 		{
+			foreach (var p in Due(destroys)) DestroyNow(p.target);
 			Time.deltaTime = seconds * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.timeSinceLevelLoad += Time.deltaTime;

@@ -161,11 +161,26 @@ namespace UnityEngine
 			return hitInfo.collider != null;
 		}
 
+		// Pushes the body out of a solid box along the axis of least overlap; it loses its velocity into that box.
+		static void Stop(Rigidbody body, Collider own, Collider other)
+		{
+			Vector3 d = own.Center - other.Center, h = own.Half + other.Half;
+			var o = new Vector3(h.x - Math.Abs(d.x), h.y - Math.Abs(d.y), h.z - Math.Abs(d.z));
+			var axis = o.x <= o.y && o.x <= o.z ? new Vector3(d.x < 0 ? -1 : 1, 0, 0) : o.y <= o.z ? new Vector3(0, d.y < 0 ? -1 : 1, 0) : new Vector3(0, 0, d.z < 0 ? -1 : 1);
+			body.transform.position += axis * Math.Min(o.x, Math.Min(o.y, o.z));
+			var into = Vector3.Scale(body.velocity, axis);
+			if (into.x + into.y + into.z < 0) body.velocity -= axis * (into.x + into.y + into.z);
+		}
+
 		internal static void Step()
 		{
 			foreach (Rigidbody body in Engine.Live(typeof(Rigidbody)).ToList()) {
 				if (body.useGravity) body.velocity += gravity * Time.deltaTime;
 				body.transform.position += body.velocity * Time.deltaTime;
+				var own = body.GetComponent<Collider>();
+				if (!own || own.isTrigger) continue;
+				foreach (var other in Colliders())
+					if (other.gameObject != body.gameObject && !other.isTrigger && own.Overlaps(other)) Stop(body, own, other);
 			}
 			var colliders = Colliders();
 			touching.RemoveWhere(p => !colliders.Contains(p.Item1) || !colliders.Contains(p.Item2) || !p.Item1.Overlaps(p.Item2));
