@@ -174,15 +174,15 @@ namespace UnityEngine
 
 		internal static void Step()
 		{
+			var colliders = Colliders();
 			foreach (Rigidbody body in Engine.Live(typeof(Rigidbody)).ToList()) {
 				if (body.useGravity) body.velocity += gravity * Time.deltaTime;
 				body.transform.position += body.velocity * Time.deltaTime;
 				var own = body.GetComponent<Collider>();
 				if (!own || own.isTrigger) continue;
-				foreach (var other in Colliders())
+				foreach (var other in colliders)
 					if (other.gameObject != body.gameObject && !other.isTrigger && own.Overlaps(other)) Stop(body, own, other);
 			}
-			var colliders = Colliders();
 			touching.RemoveWhere(p => !colliders.Contains(p.Item1) || !colliders.Contains(p.Item2) || !p.Item1.Overlaps(p.Item2));
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++) {
