@@ -107,6 +107,7 @@ public class KMADListener:MonoBehaviour{
 	private void didCacheMoreAppsEvent( string location )
 	{
 		Debug.Log( "didCacheMoreAppsEvent" + location);
+		KMADManager.Instance.hasCachedMoreApps = true;
 
 	}
 	
@@ -121,7 +122,7 @@ public class KMADListener:MonoBehaviour{
 	private void didFinishMoreAppsEvent( string location, string reason )
 	{
 		Debug.Log( "didFinishMoreAppsEvent: " + location + " reson: " + reason );
-		KMADManager.Instance.hasCachedMoreApps = true;
+		KMADManager.Instance.hasCachedMoreApps = false;
 	}
 
 

@@ -91,6 +91,7 @@ public class TentacleRobot : MonoBehaviour {
 
 		animationCtrl.hasPlayAttackAnimation = true;
 		freezeTime = 0.6f + time + time;
+		CancelInvoke();
 		Invoke("ResetFroze",freezeTime);
 
 

@@ -177,5 +177,9 @@ public class RobotTests
 		robot.SendMessage("FireEffect");
 		Scene.Play(2.92f);
 		Assert.Equal(x + 12, Object.FindObjectOfType<TentacleRobotClaw>().transform.position.x, 2);
+		robot.SendMessage("FireEffect");
+		Scene.Play(2.6f);
+		Assert.True(Object.FindObjectOfType<TentacleRobotClaw>());
+		Assert.False(robot.GetComponent<Controller2D>().canControl);
 	}
 }

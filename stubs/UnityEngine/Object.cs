@@ -209,6 +209,11 @@ namespace UnityEngine
 			Engine.invokes.Add(new Engine.Pending { target = this, method = methodName, at = Time.time + time });
 		}
 
+		public void CancelInvoke()
+		{
+			Engine.invokes.RemoveAll(p => p.target == this);
+		}
+
 		public void StartCoroutine(IEnumerator routine)
 		{
 			Engine.Step(new Engine.Pending { target = this, routine = routine });
