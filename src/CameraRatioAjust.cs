@@ -14,10 +14,10 @@ public class CameraRatioAjust : MonoBehaviour {
 		float w = Screen.width;
 		// Scales size by aspect relative to 3:4; e.g. 1080/1920 = 0.5625, /0.75 gives 0.75 times.
 		float ratio = (h / w);
-		float init = 0.75f;
-		float ratio2 = ratio / init;
+		float baseRatio = 0.75f;
+		float sizeScale = ratio / baseRatio;
 		ortho = this.GetComponent<Camera>().orthographicSize;
-		this.GetComponent<Camera>().orthographicSize = ortho *ratio2;
+		this.GetComponent<Camera>().orthographicSize = ortho *sizeScale;
 		}
 	}
 	

@@ -547,7 +547,7 @@ using UnityEngine;
 			return movement.direction;
 		}
 
-		public Vector3 GetDirection2 () {
+		public Vector3 GetMovementDirection () {
 			return movement.direction;
 		}
 

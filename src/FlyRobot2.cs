@@ -19,9 +19,9 @@ public class FlyRobot2 : MonoBehaviour
 		if (!controller.canControl) return;
 		
 		// Only exactly 1 or -1 changes the flag; any other x keeps the previous value.
-		if (controller.GetDirection2().x == 1)
+		if (controller.GetMovementDirection().x == 1)
 			GlobalManager.isOppositeFlying = false;
-		else if (controller.GetDirection2().x == -1)
+		else if (controller.GetMovementDirection().x == -1)
 			GlobalManager.isOppositeFlying = true;
 		
 		this.GetComponent<Rigidbody>().useGravity =true;

@@ -5,11 +5,11 @@ public class GUICameraResize : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 		Camera camera = this.GetComponent<Camera>();
-		float screenAspecter = (float)Screen.width / (float)Screen.height;
+		float screenAspect = (float)Screen.width / (float)Screen.height;
 		
 		// Only a width/height ratio within 0.01 of 1.5 (for example 960x640) gets 320; every other
 		// ratio gets 384.
-		if(Mathf.Abs(screenAspecter-1.5f)<0.01f)
+		if(Mathf.Abs(screenAspect-1.5f)<0.01f)
 		{
 			camera.orthographicSize = 320f;
 		}

@@ -90,10 +90,10 @@ public class KM3rdSDKManager : MonoBehaviour
         if (!KMGlobalVar.isMobile)
             return;
 
-        Dictionary<string, object> date = new Dictionary<string, object>();
+        Dictionary<string, object> data = new Dictionary<string, object>();
         // For example, level_num 3 is sent as "Level_3".
-        date.Add("Level", "Level_" + level_num);
-        TalkingDataGA.OnEvent("UseHintOne", date);
+        data.Add("Level", "Level_" + level_num);
+        TalkingDataGA.OnEvent("UseHintOne", data);
     }
 
     public void GAUseHintClearAtLevel(int level_num)
@@ -101,9 +101,9 @@ public class KM3rdSDKManager : MonoBehaviour
         if (!KMGlobalVar.isMobile)
             return;
 
-        Dictionary<string, object> date = new Dictionary<string, object>();
-        date.Add("Level", "Level_" + level_num);
-        TalkingDataGA.OnEvent("UseHintClear", date);
+        Dictionary<string, object> data = new Dictionary<string, object>();
+        data.Add("Level", "Level_" + level_num);
+        TalkingDataGA.OnEvent("UseHintClear", data);
     }
 
     public void GAChargeRequest(string iap_name, double currencyAmount, double virtualCurrencyAmount)
@@ -131,8 +131,8 @@ public class KM3rdSDKManager : MonoBehaviour
     {
         if (!KMGlobalVar.isMobile)
             return;
-        Dictionary<string, object> date = new Dictionary<string, object>();
-        date.Add("Platform", string.Empty);
-        TalkingDataGA.OnEvent("ShareToSocial", date);
+        Dictionary<string, object> data = new Dictionary<string, object>();
+        data.Add("Platform", string.Empty);
+        TalkingDataGA.OnEvent("ShareToSocial", data);
     }
 }

@@ -53,7 +53,7 @@ public class KMADListener:MonoBehaviour{
 		
 		
 		
-		// AdMob Banr and FullScreen Channel.
+		// AdMob Banner and FullScreen Channel.
 		Prime31.AdMob.receivedAdEvent -= receivedAdEvent;
 		Prime31.AdMob.failedToReceiveAdEvent -= failedToReceiveAdEvent;
 		Prime31.AdMob.interstitialReceivedAdEvent -= interstitialReceivedAdEvent;

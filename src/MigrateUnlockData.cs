@@ -42,7 +42,7 @@ public class MigrateUnlockData : MonoBehaviour {
 			
 			for(int j=0; j<bigLevelLock; j++)
 			{
-				ScoreManager.__TMP_UnlockAdvLevel(i, j);
+				ScoreManager.UnlockAdvLevel(i, j);
 			}
 		}
 		

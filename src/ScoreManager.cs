@@ -9,7 +9,7 @@ public class ScoreManager
 		PlayerPrefs.SetInt("UnlockLevel_" + bigLevel + "_" + smallLevel, 1);
 	}
 
-	public static void __TMP_UnlockAdvLevel(int bigLevel, int smallLevel) {
+	public static void UnlockAdvLevel(int bigLevel, int smallLevel) {
 		PlayerPrefs.SetInt("UnlockAdvLevel_" + bigLevel + "_" + smallLevel, 1);
 	}
 
@@ -36,7 +36,7 @@ public class ScoreManager
 	public static void UnlockAdvanceLevel() {
 		for (int i = 0; i < BIG_LEVELS; i++) {
 			for (int j = 0; j < SMALL_LEVELS; j++) {
-				__TMP_UnlockAdvLevel(i, j);
+				UnlockAdvLevel(i, j);
 			}
 		}
 	}

@@ -26,7 +26,7 @@ public class MovementTests
 		GlobalManager.curDirection = -1;
 		Scene.Play(1);
 		Assert.Equal(0, GlobalManager.curDirection);
-		Assert.Equal(-1, Robot1.GetDirection2().x);
+		Assert.Equal(-1, Robot1.GetMovementDirection().x);
 		Assert.True((Level.robot1.transform.rotation * Vector3.forward).x < -0.99f);
 	}
 

@@ -37,7 +37,7 @@ namespace com.syderex.utils
 
 
 
-        #region Regin Lifecycles
+        #region Lifecycles
 
 
         // Use this for initialization
