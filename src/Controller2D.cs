@@ -164,7 +164,7 @@ using UnityEngine;
 			// below overrides it.
 			if(this.canControl && GlobalManager.curDirection != 0)
 			{
-				h = (float)GlobalManager.curDirection;
+				h = GlobalManager.curDirection;
 				GlobalManager.curDirection = 0;
 			}
 			
@@ -465,14 +465,12 @@ using UnityEngine;
 			// last hit of a Move decides.
 			if(GlobalManager.curTarget && GlobalManager.curTarget.name.Equals(this.gameObject.name))
 			{
-				var isLandOnMovingPlatform = (hit.gameObject.name.Contains("Moving")) ? true : false;
-				GlobalManager.isCurTargetOnMovingPlatform = (isLandOnMovingPlatform)?true:false;
+				GlobalManager.isCurTargetOnMovingPlatform = hit.gameObject.name.Contains("Moving");
 			}
 			//press down button
 			if(GlobalManager.curTarget && GlobalManager.curTarget.name.Equals(this.gameObject.name))
 			{
-				var isLandOnButton = (hit.gameObject.name.Contains("Holder")) ? true : false;
-				GlobalManager.isCurTargetOnButton = (isLandOnButton)?true:false;
+				GlobalManager.isCurTargetOnButton = hit.gameObject.name.Contains("Holder");
 			}
 
 			

@@ -5,7 +5,7 @@ public class GUICameraResize : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 		Camera camera = this.GetComponent<Camera>();
-		float screenAspect = (float)Screen.width / (float)Screen.height;
+		float screenAspect = (float)Screen.width / Screen.height;
 		
 		// Only a width/height ratio within 0.01 of 1.5 (for example 960x640) gets 320; every other
 		// ratio gets 384.

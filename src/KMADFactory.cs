@@ -46,15 +46,13 @@ public class KMADFactory
     public static void SetupADRate(string str_rate)
     {
 
-        string[] str_arr = new string[0];
-        str_arr = str_rate.Split(':');
+        string[] str_arr = str_rate.Split(':');
         adRates.Clear();
         for (int i = 0; i < str_arr.Length; i++)
         {
             if (string.IsNullOrEmpty(str_arr[i]))
                 continue;
-            string str_path = (str_arr[i]);
-            adRates.Add(System.Convert.ToInt32(str_path));
+            adRates.Add(System.Convert.ToInt32(str_arr[i]));
         }
 
     }
