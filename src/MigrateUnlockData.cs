@@ -26,7 +26,7 @@ public class MigrateUnlockData : MonoBehaviour {
 		// first smallLevel ones.
 		for(int i=0; i<bigLevel; i++)
 		{
-			for(int j=0; j<9; j++)
+			for(int j=0; j<ScoreManager.SMALL_LEVELS; j++)
 			{
 				ScoreManager.UnlockLevel(i, j);
 			}

@@ -3,7 +3,7 @@ using UnityEngine;
 public class ScoreManager
 {
 	const int BIG_LEVELS = 6;
-	const int SMALL_LEVELS = 9;
+	public const int SMALL_LEVELS = 9;
 
 	public static void UnlockLevel(int bigLevel, int smallLevel) {
 		PlayerPrefs.SetInt("UnlockLevel_" + bigLevel + "_" + smallLevel, 1);
